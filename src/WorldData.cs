@@ -1,0 +1,7 @@
+/// <summary>
+/// The match-three game's chosen world.
+/// </summary>
+public class WorldData
+{
+    public static int world;
+}
