@@ -33,6 +33,8 @@ public static class Program
     public static void Command(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+            return;
         string arg = line.Length > words[0].Length ? line.Substring(words[0].Length).Trim() : "";
         switch (words[0])
         {
