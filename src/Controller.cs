@@ -511,6 +511,9 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         //APPODEAL INIT
 
         Appodeal.setRewardedVideoCallbacks(this);
+
+        //PUSH INIT
+        OneSignal.Init("YOUR_ONESIGNAL_APP_ID", "YOUR_GOOGLE_PROJECT_NUMBER", HandleNotification);
     }
 
     /// <summary>
