@@ -51,6 +51,13 @@ public abstract class Play : IDisposable
     }
 
     protected static GameObject Find(string name) => Helpers.Find(name);
+
+    /// <summary>Lays a prefab in the player's lane, that far ahead, as a section would hold it.</summary>
+    protected static GameObject Lay(string path, float ahead)
+    {
+        Vector3 at = StaticParams.player.transform.position + new Vector3(0, 0.5f, ahead);
+        return (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path), at, Quaternion.identity);
+    }
     protected static bool Shown(string name) => Find(name).activeInHierarchy;
 
     public void Dispose() => Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });

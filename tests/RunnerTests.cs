@@ -1,3 +1,4 @@
+using System.Linq;
 using AppodealAds.Unity.Api;
 using UnityEngine;
 using UnityEngine.UI;
@@ -65,6 +66,10 @@ public class RunnerTests : Play
         Assert.Equal("Save your score: " + score + "\nAnd continue!", TextOf("TextGameOverClock"));
         Do("click ButtonWatchVideo\nwait 1.5");
         Assert.True(StaticParams.player.GetComponent<OnPlayerAlive>() && StaticParams.player.GetComponent<PlayerMoveVer3>().god);
+        GameObject obstacle = Object.FindObjectsOfType<OnBonusGlobal>().Select(o => o.gameObject).First(g => g.tag == "Obstacle" && g.transform.position.z > StaticParams.player.transform.position.z + 5);
+        obstacle.transform.position = StaticParams.player.transform.position;
+        Do("wait 0.1");
+        Assert.Contains(obstacle, obstacle.transform.parent.GetComponent<Track>().list_hiddenElements);
         Do("wait 3");
         Assert.False(StaticParams.isGameOver || StaticParams.player.GetComponent<PlayerMoveVer3>().god);
         Assert.True(StaticParams.score > score + 10);
