@@ -231,12 +231,12 @@ public static class Scenes
         Obj("Main Camera", null, 0, 0, -10, typeof(Camera));
         Obj("sectionStartLuna");
         Level(1, LevelType.runner, l => l.runnerTargetPoints = 100);
-        Level(2, LevelType.matchThree, l => l.MatchLevelName = "level_1");
-        Level(3, LevelType.DrawLines, l =>
+        Level(2, LevelType.DrawLines, l =>
         {
             l.DrawLinesRaws = 3;
             l.DrawLinesLevel = 1;
         });
+        Level(3, LevelType.matchThree, l => l.MatchLevelName = "level_1");
         Level(4, LevelType.runner, l => l.runnerTargetPoints = 500);
         Obj("MapController", null, 0, 0, 0, typeof(mapSceneController));
     }
