@@ -26,40 +26,18 @@ public static class Scenes
         foreach (string effect in new[] { "RoadElements/3D_PickItem", "RoadElements/Explosion", "MagicEffectShield", "FxSpeedFront", "Effect", "3D_Firework_01" })
             Engine.RegisterPrefab(effect, () => new GameObject(effect.Substring(effect.LastIndexOf('/') + 1)));
         Engine.RegisterPrefab("RoadElements/Candies/Coin", Coin);
-        Engine.RegisterPrefab("RoadElements/Bomb", () =>
+        Bonus<OnBonusBomb>("Bomb", 1f, b =>
         {
-            GameObject go = Bonus("Bomb", 1f);
-            go.AddComponent<OnBonusBomb>().effeectChildren = Resources.Load<GameObject>("RoadElements/Explosion");
-            SphereCollider sphere = go.AddComponent<SphereCollider>();
+            b.effeectChildren = Resources.Load<GameObject>("RoadElements/Explosion");
+            SphereCollider sphere = b.gameObject.AddComponent<SphereCollider>();
             sphere.radius = 12f;
             sphere.enabled = false;
-            return go;
         });
-        Engine.RegisterPrefab("RoadElements/Magnet", () => Bonus("Magnet", 1.2f, typeof(OnBonusMagnet)));
-        Engine.RegisterPrefab("RoadElements/Shield", () =>
-        {
-            GameObject go = Bonus("Shield", 1.4f);
-            go.AddComponent<OnBonusShield>().goEffectSource = Resources.Load<GameObject>("MagicEffectShield");
-            return go;
-        });
-        Engine.RegisterPrefab("RoadElements/Turbo", () =>
-        {
-            GameObject go = Bonus("Turbo", 1.1f);
-            go.AddComponent<OnBonusTurbo>().goSourceEffectTurboFront = Resources.Load<GameObject>("FxSpeedFront");
-            return go;
-        });
-        Engine.RegisterPrefab("RoadElements/ScoreX2", () =>
-        {
-            GameObject go = Bonus("ScoreX2", 1.3f);
-            go.AddComponent<OnBonusScoreX2>().goEffect = Resources.Load<GameObject>("RoadElements/3D_PickItem");
-            return go;
-        });
-        Engine.RegisterPrefab("RoadElements/CoinsX2", () =>
-        {
-            GameObject go = Bonus("CoinsX2", 1.3f);
-            go.AddComponent<OnBonusCoinsX2>().goEffect = Resources.Load<GameObject>("RoadElements/3D_PickItem");
-            return go;
-        });
+        Bonus<OnBonusMagnet>("Magnet", 1.2f, b => { });
+        Bonus<OnBonusShield>("Shield", 1.4f, b => b.goEffectSource = Resources.Load<GameObject>("MagicEffectShield"));
+        Bonus<OnBonusTurbo>("Turbo", 1.1f, b => b.goSourceEffectTurboFront = Resources.Load<GameObject>("FxSpeedFront"));
+        Bonus<OnBonusScoreX2>("ScoreX2", 1.3f, b => b.goEffect = Resources.Load<GameObject>("RoadElements/3D_PickItem"));
+        Bonus<OnBonusCoinsX2>("CoinsX2", 1.3f, b => b.goEffect = Resources.Load<GameObject>("RoadElements/3D_PickItem"));
         Engine.RegisterPrefab("MagnetOnPlayer", () =>
         {
             GameObject go = new GameObject("MagnetOnPlayer");
@@ -193,17 +171,20 @@ public static class Scenes
         return go;
     }
 
-    static GameObject Bonus(string name, float yInShop, params Type[] components)
+    /// <summary>A bonus prefab under RoadElements: its pickup component, and its place and prices in the shop.</summary>
+    static void Bonus<T>(string name, float yInShop, Action<T> set) where T : Component
     {
-        GameObject go = Obj(name, null, 0, 0, 0, components);
-        go.tag = "Bonus";
-        go.AddComponent<BoxCollider>();
-        go.AddComponent<Animator>();
-        OnBonusForShop shop = go.AddComponent<OnBonusForShop>();
-        shop.prices = new[] { 100, 200, 400 };
-        shop.valuesToAdd = new[] { 2, 4, 8 };
-        shop.YposInShop = yInShop;
-        return go;
+        Engine.RegisterPrefab("RoadElements/" + name, () =>
+        {
+            GameObject go = Obj(name, null, 0, 0, 0, typeof(BoxCollider), typeof(Animator));
+            go.tag = "Bonus";
+            OnBonusForShop shop = go.AddComponent<OnBonusForShop>();
+            shop.prices = new[] { 100, 200, 400 };
+            shop.valuesToAdd = new[] { 2, 4, 8 };
+            shop.YposInShop = yInShop;
+            set(go.AddComponent<T>());
+            return go;
+        });
     }
 
     static GameObject Player(string name)

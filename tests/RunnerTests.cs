@@ -55,6 +55,10 @@ public class RunnerTests : Play
         Do("wait 7");
         Assert.Equal(1.1f, StaticParams.speedMultiplyer, 3);
         Assert.All(Controller.list_ActiveSections, s => Assert.True(s.transform.position.z > 300f));
+        Do("wait 10");
+        var sections = Controller.list_ActiveSections.OrderBy(g => g.transform.position.z);
+        Assert.True(sections.First().GetComponentsInChildren<Animator>()[0].enabled);
+        Assert.False(sections.Last().GetComponentsInChildren<Animator>()[0].enabled);
     }
 
     [Fact]
