@@ -80,17 +80,26 @@ public static class Program
                 OneSignal.Deliver("", words.Skip(1).Select(w => w.Split('=', 2)).ToDictionary(p => p[0], p => (object)(p.Length > 1 ? p[1] : "")));
                 Engine.Frame();
                 return;
+            case "video":
+                if (arg != "on" && arg != "off")
+                {
+                    Console.WriteLine("video takes on or off");
+                    return;
+                }
+                AppodealAds.Unity.Api.Appodeal.SetVideoAvailable(arg == "on");
+                return;
             case "quit":
                 Application.Quit();
                 return;
             default:
-                Console.WriteLine("Commands: wait S, click NAME, key KEY, tap [NAME], screen, push key=value ..., quit");
+                Console.WriteLine("Commands: wait S, click NAME, key KEY, tap [NAME], screen, push key=value ..., video on|off, quit");
                 return;
         }
     }
 
     /// <summary>
-    /// The active UI, top to bottom: each Text with its text, each Button, and the map's labels and points.
+    /// The active UI, top to bottom: each Text with its text, each Button, the map's labels and points,
+    /// and each mesh and trail in the world with its place and colour.
     /// </summary>
     static void Screen()
     {
@@ -104,8 +113,12 @@ public static class Program
                 Console.WriteLine($"Button {go.name}" + (button.interactable ? "" : " (locked)"));
             if (go.GetComponent<TextMesh>() is TextMesh mesh)
                 Console.WriteLine($"Label {path}: {mesh.text}");
+            else if (go.GetComponent<MeshRenderer>() is MeshRenderer meshRenderer)
+                Console.WriteLine($"Mesh {path} at {go.transform.position}: {meshRenderer.material.color}");
             if (go.GetComponent<SpriteRenderer>() is SpriteRenderer sprite)
                 Console.WriteLine($"Sprite {path}: {sprite.color}");
+            if (go.GetComponent<TrailRenderer>() is TrailRenderer trail)
+                Console.WriteLine($"Trail {path} at {go.transform.position}: {trail.material.color}");
         }
         Console.WriteLine("---");
     }

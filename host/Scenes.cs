@@ -176,7 +176,7 @@ public static class Scenes
     {
         Engine.RegisterPrefab("RoadElements/" + name, () =>
         {
-            GameObject go = Obj(name, null, 0, 0, 0, typeof(BoxCollider), typeof(Animator));
+            GameObject go = Obj(name, null, 0, 0, 0, typeof(BoxCollider), typeof(Animator), typeof(MeshRenderer));
             go.tag = "Bonus";
             OnBonusForShop shop = go.AddComponent<OnBonusForShop>();
             shop.prices = new[] { 100, 200, 400 };

@@ -1,6 +1,7 @@
 // Stand-in for the Appodeal ads plugin (AppodealAds.Unity.Api, AppodealAds.Unity.Common): no ad is
 // fetched or shown; initialize makes its types loaded, a rewarded video's show calls the listener,
-// and a shown type is loaded again only where auto-cache is on.
+// and a shown type is loaded again only where auto-cache is on. The host can take the rewarded
+// video away, as when a phone has no connection.
 using System;
 using System.Collections.Generic;
 using AppodealAds.Unity.Common;
@@ -23,7 +24,7 @@ namespace AppodealAds.Unity.Api
     {
         public const int INTERSTITIAL = 1, SKIPPABLE_VIDEO = 2, BANNER_BOTTOM = 8, REWARDED_VIDEO = 128;
 
-        static int loaded, autoCache;
+        static int loaded, autoCache, unavailable;
         static IRewardedVideoAdListener listener;
 
         public static void setLogging(bool logging) { }
@@ -31,12 +32,21 @@ namespace AppodealAds.Unity.Api
 
         public static void initialize(string appKey, int adTypes)
         {
+            adTypes &= ~unavailable;
             loaded |= adTypes;
             if ((adTypes & REWARDED_VIDEO) != 0) listener?.onRewardedVideoLoaded();
         }
 
         public static void setAutoCache(int adTypes, bool autoCache) =>
             Appodeal.autoCache = autoCache ? Appodeal.autoCache | adTypes : Appodeal.autoCache & ~adTypes;
+
+        /// <summary>The host's `video off` and `video on`: no rewarded video can be loaded while off.</summary>
+        public static void SetVideoAvailable(bool available)
+        {
+            unavailable = available ? 0 : REWARDED_VIDEO;
+            if (available) initialize("", REWARDED_VIDEO);
+            else loaded &= ~REWARDED_VIDEO;
+        }
 
         public static bool isLoaded(int adTypes) => (loaded & adTypes) == adTypes;
         public static void setRewardedVideoCallbacks(IRewardedVideoAdListener rewardedVideoListener) => listener = rewardedVideoListener;
@@ -50,7 +60,7 @@ namespace AppodealAds.Unity.Api
                 return true;
             }
             Console.WriteLine("Ad: rewarded video shown");
-            if ((autoCache & adTypes) == 0) loaded &= ~adTypes;
+            if ((autoCache & ~unavailable & adTypes) == 0) loaded &= ~adTypes;
             listener?.onRewardedVideoShown();
             listener?.onRewardedVideoFinished(1, "continue");
             listener?.onRewardedVideoClosed();

@@ -55,12 +55,10 @@ public class MenuMapTests : Play
     [Fact]
     public void StoryLevelRestartsAndGoesBackToTheMap()
     {
-        AppodealAds.Unity.Api.Appodeal.setAutoCache(128, false);
-        AppodealAds.Unity.Api.Appodeal.show(128);
         PlayerPrefs.SetInt("Level_1", 1);
         PlayerPrefs.SetInt("Level_2", 1);
         PlayerPrefs.SetInt("Level_3", 1);
-        Do("wait 5\nclick ButtonBackToMenu\nwait 2\nclick ButtonStoryMode\nwait 2\ntap Level (4)\nwait 44");
+        Do("video off\nwait 5\nclick ButtonBackToMenu\nwait 2\nclick ButtonStoryMode\nwait 2\ntap Level (4)\nwait 44");
         Assert.True(Shown("PanelGameOver"));
         Do("click ButtonRestart\nwait 1");
         Assert.False(StaticParams.isGameOver);

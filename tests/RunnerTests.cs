@@ -1,5 +1,4 @@
 using System.Linq;
-using AppodealAds.Unity.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,6 +16,7 @@ public class RunnerTests : Play
         Transform elements = Find("ShopBonusesElements").transform;
         Assert.Equal(6, elements.GetComponentsInChildren<OnBonusForShop>().Length);
         Assert.True(elements.GetComponentsInChildren<OnBonusBomb>()[0].inMenu);
+        Assert.Contains("Mesh ShopBonusesElements/CoinsX2(Clone) at (45.0, 1.3, 0.0)", Do("screen"));
         Do("key Escape");
         Assert.True(Shown("PanelShopPlayers") && StaticParams.player.activeInHierarchy);
         Assert.Empty(elements.GetComponentsInChildren<OnBonusForShop>());
@@ -92,12 +92,10 @@ public class RunnerTests : Play
     [Fact]
     public void WithoutVideoGameOverShowsScoresAdTaskAndLeaderboard()
     {
-        Appodeal.setAutoCache(Appodeal.REWARDED_VIDEO, false);
-        Appodeal.show(Appodeal.REWARDED_VIDEO);
         PlayerPrefs.SetInt("BestScore", 300);
         PlayerPrefs.SetInt("gamesPlayed", 19);
         Controller.timeToReportScore = 2;
-        Do("wait 5\nclick ButtonPlay_players");
+        Do("video off\nwait 5\nclick ButtonPlay_players");
         string said = Do("wait 42");
         int score = (int)StaticParams.score;
         Assert.True(Shown("PanelGameOver"));

@@ -49,6 +49,7 @@ public class VillageTests : Play
         Assert.Equal(green, (Color32)village.list_WayPointParams.Single(w => w.dotID == 5).ballPoint.material.color);
         Assert.Equal(village.list_WayPointParams.Single(w => w.dotID == 9).position, GameObject.FindGameObjectWithTag("Player").transform.position);
         Assert.Equal(Color.blue.ToString(), Named("Trail(Clone)").Last().GetComponent<TrailRenderer>().material.color.ToString());
+        Assert.Contains("Trail Trail(Clone) at (7.0, 0.0, 7.0): " + Color.blue, Do("screen"));
     }
 
     [Fact]
