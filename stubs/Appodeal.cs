@@ -60,7 +60,7 @@ namespace AppodealAds.Unity.Api
                 return true;
             }
             Console.WriteLine("Ad: rewarded video shown");
-            if ((autoCache & ~unavailable & adTypes) == 0) loaded &= ~adTypes;
+            if ((autoCache & adTypes) == 0) loaded &= ~adTypes;
             listener?.onRewardedVideoShown();
             listener?.onRewardedVideoFinished(1, "continue");
             listener?.onRewardedVideoClosed();
