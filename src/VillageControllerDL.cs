@@ -153,12 +153,19 @@ public class VillageControllerDL : MonoBehaviour
                 else
                 {
                     int tmp;
-                    // A field that fails to parse becomes 0. No marker has dotID 0.
-                    int.TryParse(columns[i], out tmp);
-                    dotParams.list_dotWay.Add(tmp);
+                    // A field that fails to parse, such as an empty one after a trailing comma, is
+                    // skipped, as no marker would match it.
+                    if (int.TryParse(columns[i], out tmp))
+                    {
+                        dotParams.list_dotWay.Add(tmp);
+                    }
                 }
             }
-            CurrentLevelParams.list_dotswithWay.Add(dotParams);
+            // A row without dots, such as the empty one after a final newline, is no route.
+            if (dotParams.list_dotWay.Count > 0)
+            {
+                CurrentLevelParams.list_dotswithWay.Add(dotParams);
+            }
         }
     }
 

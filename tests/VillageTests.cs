@@ -53,11 +53,13 @@ public class VillageTests : Play
     }
 
     [Fact]
-    public void RouteWithAnUnknownColourIsDrawnBlack()
+    public void RouteWithAnUnknownColourIsDrawnBlackAndATrailingCommaOrFinalNewlineIsNoDot()
     {
-        File.WriteAllText(Path.Combine(Resources.root, "Levels", "3-7.txt"), "purple,1,2");
+        File.WriteAllText(Path.Combine(Resources.root, "Levels", "3-7.txt"), "purple,1,2,\ngreen,3\n");
         TableLevel.wantedLevel.ID = 7;
-        Do("click ButtonRebuild\nclick ButtonWalk\nwait 3");
+        Do("click ButtonRebuild\nclick ButtonWalk\nwait 5");
         Assert.Equal(Color.black.ToString(), village.list_WayPointParams[1].ballPoint.material.color.ToString());
+        Assert.True(VillageControllerDL.walkEnded);
+        Assert.All(Object.FindObjectsOfType<Button>(), b => Assert.True(b.interactable));
     }
 }
