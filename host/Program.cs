@@ -81,18 +81,19 @@ public static class Program
                 Engine.Frame();
                 return;
             case "video":
-                if (arg != "on" && arg != "off")
+                if (arg != "on" && arg != "off" && arg != "close")
                 {
-                    Console.WriteLine("video takes on or off");
+                    Console.WriteLine("video takes on, off or close");
                     return;
                 }
-                AppodealAds.Unity.Api.Appodeal.SetVideoAvailable(arg == "on");
+                AppodealAds.Unity.Api.Appodeal.SetVideoAvailable(arg != "off");
+                AppodealAds.Unity.Api.Appodeal.closedBeforeEnd = arg == "close";
                 return;
             case "quit":
                 Application.Quit();
                 return;
             default:
-                Console.WriteLine("Commands: wait S, click NAME, key KEY, tap [NAME], screen, push key=value ..., video on|off, quit");
+                Console.WriteLine("Commands: wait S, click NAME, key KEY, tap [NAME], screen, push key=value ..., video on|off|close, quit");
                 return;
         }
     }

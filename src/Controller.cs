@@ -54,6 +54,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
     //VARIABLES
     int loadPercent;
     bool onButtonVideoPressed;
+    Coroutine trackWorker, curvedChanger;
     public static bool isStoryMode;
     //VARIABLES
 
@@ -183,9 +184,10 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         btnRating.onClick.AddListener(delegate
         {
             GooglePlayGames.PlayGamesPlatform.Activate();
+            bool signedInBefore = Social.localUser.authenticated;
             Social.localUser.Authenticate((bool success) =>
             {
-                if (Social.localUser.authenticated == true)
+                if (Social.localUser.authenticated == true && !signedInBefore)
                 {
 
                     Social.ReportScore(PlayerPrefs.GetInt("BestScore"), "YOUR_LEADERBOARD_ID", success2 =>
@@ -198,9 +200,9 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
                 }
             });
 
-            // This is a second report for users who are already signed in. It does not wait for
-            // the authentication callback.
-            if (Social.localUser.authenticated == true)
+            // Users who were already signed in are reported here, without waiting for the
+            // authentication callback; the callback reports only a new sign-in.
+            if (signedInBefore == true)
             {
 
                 Social.ReportScore(PlayerPrefs.GetInt("BestScore"), "YOUR_LEADERBOARD_ID", success =>
@@ -589,8 +591,8 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         }
 
 
-        StartCoroutine(TrackWorker());
-        StartCoroutine(CurvedChanger());
+        trackWorker = StartCoroutine(TrackWorker());
+        curvedChanger = StartCoroutine(CurvedChanger());
 
         foreach (Transform go in StaticParams.player.GetComponentsInChildren<Transform>())
         {
@@ -620,15 +622,15 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
     }
 
     /// <summary>
-    /// Starts TrackWorker and CurvedChanger again without stopping the running copies, and keeps
-    /// score and lastZpos so the round continues.
+    /// Starts TrackWorker and CurvedChanger again, which GameOver stopped, and keeps score and
+    /// lastZpos so the round continues.
     /// </summary>
     public void Restart()
     {
         goPanelGameover.SetActive(false);
         StartCoroutine(StaticParams.player.GetComponent<PlayerMoveVer3>().Alive());
-        StartCoroutine(TrackWorker());
-        StartCoroutine(CurvedChanger());
+        trackWorker = StartCoroutine(TrackWorker());
+        curvedChanger = StartCoroutine(CurvedChanger());
     }
 
     /// <summary>
@@ -637,6 +639,9 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
     /// </summary>
     public void GameOver()
     {
+        // The round's loops stop here; StartGame or Restart starts them again.
+        StopCoroutine(trackWorker);
+        StopCoroutine(curvedChanger);
        if (AppodealAds.Unity.Api.Appodeal.isLoaded(128))
         {
             goPanelPanelGameOverClock.SetActive(true);
@@ -650,7 +655,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
 
             // BestScore is stored as a whole number, so the fraction of the float score is
             // dropped.
-            if (PlayerPrefs.GetInt("BestScore") < StaticParams.score)
+            if (PlayerPrefs.GetInt("BestScore") < (int)StaticParams.score)
             {
                 // Counts how many times the best score has been beaten. CheckIsTimeToReportScore
                 // reacts once this count passes 2.
@@ -681,7 +686,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         yield return new WaitForSeconds(4.0f);
         if(onButtonVideoPressed == false)
         {
-            if (PlayerPrefs.GetInt("BestScore") < StaticParams.score)
+            if (PlayerPrefs.GetInt("BestScore") < (int)StaticParams.score)
             {
                 timeToReportScore++;
                 PlayerPrefs.SetInt("BestScore", (int)StaticParams.score);
@@ -934,6 +939,18 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
     public void onRewardedVideoClosed()
     {
         print("Rewarded Video closed");
+        // Closed before its end, so VideoClosed has not hidden the game-over panel: the loss
+        // stands and the score is saved as after a normal loss.
+        if (goPanelGameover.activeSelf)
+        {
+            if (PlayerPrefs.GetInt("BestScore") < (int)StaticParams.score)
+            {
+                timeToReportScore++;
+                PlayerPrefs.SetInt("BestScore", (int)StaticParams.score);
+            }
+            textScoreGameOver.text = "Score: " + ((int)StaticParams.score).ToString() + "\nBest: " + PlayerPrefs.GetInt("BestScore").ToString();
+            CheckIsTimeToReportScore();
+        }
     }
 
     /// <summary>
@@ -954,9 +971,10 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         {
             istimeToReportScoreShown = true;
             GooglePlayGames.PlayGamesPlatform.Activate();
+            bool signedInBefore = Social.localUser.authenticated;
             Social.localUser.Authenticate((bool success) =>
             {
-                if (Social.localUser.authenticated == true)
+                if (Social.localUser.authenticated == true && !signedInBefore)
                 {
 
                     Social.ReportScore(PlayerPrefs.GetInt("BestScore"), "YOUR_LEADERBOARD_ID", success2 =>
@@ -969,9 +987,9 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
                 }
             });
 
-            // Reports straight away if the user is already signed in, in addition to the report
-            // made in the authentication callback.
-            if (Social.localUser.authenticated == true)
+            // Reports straight away if the user was already signed in; the authentication callback
+            // reports only a new sign-in.
+            if (signedInBefore == true)
             {
 
                 Social.ReportScore(PlayerPrefs.GetInt("BestScore"), "YOUR_LEADERBOARD_ID", success2 =>

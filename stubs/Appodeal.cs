@@ -1,7 +1,7 @@
 // Stand-in for the Appodeal ads plugin (AppodealAds.Unity.Api, AppodealAds.Unity.Common): no ad is
 // fetched or shown; initialize makes its types loaded, a rewarded video's show calls the listener,
 // and a shown type is loaded again only where auto-cache is on. The host can take the rewarded
-// video away, as when a phone has no connection.
+// video away, as when a phone has no connection, or have the viewer close it before its end.
 using System;
 using System.Collections.Generic;
 using AppodealAds.Unity.Common;
@@ -26,6 +26,9 @@ namespace AppodealAds.Unity.Api
 
         static int loaded, autoCache, unavailable;
         static IRewardedVideoAdListener listener;
+
+        /// <summary>The host's `video close`: the viewer closes each rewarded video before its end.</summary>
+        public static bool closedBeforeEnd;
 
         public static void setLogging(bool logging) { }
         public static void confirm(int adTypes) { }
@@ -62,7 +65,7 @@ namespace AppodealAds.Unity.Api
             Console.WriteLine("Ad: rewarded video shown");
             if ((autoCache & adTypes) == 0) loaded &= ~adTypes;
             listener?.onRewardedVideoShown();
-            listener?.onRewardedVideoFinished(1, "continue");
+            if (!closedBeforeEnd) listener?.onRewardedVideoFinished(1, "continue");
             listener?.onRewardedVideoClosed();
             return true;
         }

@@ -90,6 +90,16 @@ public class RunnerTests : Play
     }
 
     [Fact]
+    public void VideoClosedBeforeItsEndShowsTheScoreAndSavesTheBest()
+    {
+        Do("video close\nwait 5\nclick ButtonPlay_players\nwait 42\nclick ButtonWatchVideo\nwait 2");
+        int score = (int)StaticParams.score;
+        Assert.True(StaticParams.isGameOver && Shown("PanelGameOver"));
+        Assert.Equal("Score: " + score + "\nBest: " + score, TextOf("TextScoreGameOver"));
+        Assert.Equal(score, PlayerPrefs.GetInt("BestScore"));
+    }
+
+    [Fact]
     public void WithoutVideoGameOverShowsScoresAdTaskAndLeaderboard()
     {
         PlayerPrefs.SetInt("BestScore", 300);

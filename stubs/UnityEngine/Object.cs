@@ -111,6 +111,7 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(routine);
         public static void print(object message) => Debug.Log(message);
     }
 
