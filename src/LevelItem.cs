@@ -118,7 +118,7 @@ public class LevelItem : MonoBehaviour {
                 Mission.wantedMission = go.GetComponent<Mission>();
                 Mission.wantedMission.colsNumber = DrawLinesRaws;
                 Debug.Log("Mission.wantedMission.colsNumber " + Mission.wantedMission.colsNumber);
-                Mission.wantedMission.missionTitle = "3x3";
+                Mission.wantedMission.missionTitle = DrawLinesRaws + "x" + DrawLinesRaws;
                 Mission.wantedMission.rowsNumber = DrawLinesRaws;
                 Mission.wantedMission.colsNumber = DrawLinesRaws;
                 // The prefab index is the grid size minus two: 3 rows load "Mission-1" and 6 rows

@@ -91,6 +91,8 @@ public class MagnetController : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
         playerHaveMagnet = false;
+        // The timer went below zero while the pulled items came in; the next magnet starts from 0.
+        magmetTimer = 0;
         list_Bonuses.Clear();
         this.gameObject.SetActive(false);
         Destroy(this.gameObject);

@@ -43,7 +43,7 @@ public class ManagerGoogle : MonoBehaviour {
 
     void Start()
     {
-        if (!admobVNTIS_Interstitial)
+        if (admobVNTIS_Interstitial)
         {
             googleAnalyticsV4.StartSession();
         }
