@@ -102,7 +102,12 @@ public class VillageControllerDL : MonoBehaviour
 
     public void StartWalk()
     {
-        StartCoroutine(Walk());
+        // Before RebuildLevel has read a route there is nothing to walk, and Walk would stop on
+        // the missing last route with every button locked.
+        if (CurrentLevelParams != null && CurrentLevelParams.list_dotswithWay.Count > 0)
+        {
+            StartCoroutine(Walk());
+        }
     }
 
     void BuildGrid()

@@ -20,7 +20,7 @@ public class VillageTests : Play
     [Fact]
     public void RebuildLaysTheGridAndReadsTheRoutesAndClearsTheLastWalk()
     {
-        Do("click ButtonRebuild");
+        Assert.DoesNotContain("locked", Do("click ButtonWalk\nwait 1\nclick ButtonRebuild"));
         Assert.Equal(9, Named("s(Clone)").Length);
         WayPointParams dot6 = village.list_WayPointParams.Single(w => w.dotID == 6);
         Assert.Equal(new Vector3(-14 + 14, 0, -14 + 21), dot6.ballPoint.transform.position);
