@@ -88,7 +88,7 @@ public static class Scenes
     {
         Obj("Directional Light", null, 0, 10, 0, typeof(Light));
         GameObject rig = Obj("Controller", null, 0, 3, 6, typeof(StaticParams), typeof(Controller), typeof(SmoothFollow),
-            typeof(ShopControllerPlayers), typeof(ShopControllerBonusesLlider), typeof(TaskController), typeof(AudioSource), typeof(SoundMusicController));
+            typeof(ShopControllerPlayers), typeof(ShopControllerBonusesSlider), typeof(TaskController), typeof(AudioSource), typeof(SoundMusicController));
         Obj("Main Camera", rig, 0, 0, 0, typeof(Camera));
         rig.GetComponent<Controller>().componentAnalitycs = Obj("GoogleAnalyticsV4", null, 0, 0, 0, typeof(GoogleAnalyticsV4)).GetComponent<GoogleAnalyticsV4>();
         Obj("ShopPlayersLookAt", null, 0, 1, 0);

@@ -62,7 +62,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
     public GoogleAnalyticsV4 componentAnalitycs;
 
     // ADS
-    AdmobVNTIS_Interstitial interstital;
+    AdmobVNTIS_Interstitial interstitial;
     private string appKey = "YOUR_APPODEAL_APP_KEY";
 
     // ADS
@@ -243,10 +243,10 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         });
 
         Helpers.Find("ButtonSounds").GetComponent<Button>().onClick.AddListener(delegate {
-            SoundMusicController.SwotchON_OFFSound();
+            SoundMusicController.SwitchON_OFFSound();
         });
 
-        // The flag tells WaitWorWathVideoPressed that the player chose the video, so it does not
+        // The flag tells WaitForWatchVideoPressed that the player chose the video, so it does not
         // send them back to the menu.
         btnButtonWatchVideo.onClick.AddListener(delegate {
             onButtonVideoPressed = true;
@@ -422,7 +422,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         GameObject res = Resources.Load("RoadElements/Bomb") as GameObject;
         // Each bonus prefab has its shop prices set up before it is added to list_Bonuses. The
         // order Bomb, Magnet, Shield, Turbo, ScoreX2, CoinsX2 gives the list order.
-        GetComponent<ShopControllerBonusesLlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
+        GetComponent<ShopControllerBonusesSlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
         staticParams.list_Bonuses.Add(res);
 
         loadPercent = 96;
@@ -431,7 +431,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         yield return new WaitForEndOfFrame();
 
         res = Resources.Load("RoadElements/Magnet") as GameObject;
-        GetComponent<ShopControllerBonusesLlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
+        GetComponent<ShopControllerBonusesSlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
         staticParams.list_Bonuses.Add(res);
 
 
@@ -442,7 +442,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
 
 
         res = Resources.Load("RoadElements/Shield") as GameObject;
-        GetComponent<ShopControllerBonusesLlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
+        GetComponent<ShopControllerBonusesSlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
         staticParams.list_Bonuses.Add(res);
 
         textLoading.text = "Loading... " + loadPercent.ToString() + "%";
@@ -450,7 +450,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         yield return new WaitForEndOfFrame();
 
         res = Resources.Load("RoadElements/Turbo") as GameObject;
-        GetComponent<ShopControllerBonusesLlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
+        GetComponent<ShopControllerBonusesSlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
         staticParams.list_Bonuses.Add(res);
 
         loadPercent = 99;
@@ -459,7 +459,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         yield return new WaitForEndOfFrame();
 
         res = Resources.Load("RoadElements/ScoreX2") as GameObject;
-        GetComponent<ShopControllerBonusesLlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
+        GetComponent<ShopControllerBonusesSlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
         staticParams.list_Bonuses.Add(res);
 
         loadPercent = 99;
@@ -468,7 +468,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         yield return new WaitForEndOfFrame();
 
         res = Resources.Load("RoadElements/CoinsX2") as GameObject;
-        GetComponent<ShopControllerBonusesLlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
+        GetComponent<ShopControllerBonusesSlider>().AwakeStorePrices(res.GetComponent<OnBonusForShop>());
         staticParams.list_Bonuses.Add(res);
 
         loadPercent = 100;
@@ -545,7 +545,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         if(currentGameMenu == GameMenu.shopPlayer)
         {
             Debug.Log("Message");
-            GetComponent<ShopControllerBonusesLlider>().StartShopBonuses();
+            GetComponent<ShopControllerBonusesSlider>().StartShopBonuses();
             GetComponent<ShopControllerPlayers>().HideOtherPlayers();
             currentGameMenu = GameMenu.shopBonus;
 
@@ -553,7 +553,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
             cameraScript.lookInFace = false;
         }else if(currentGameMenu == GameMenu.shopBonus)
         {
-            GetComponent<ShopControllerBonusesLlider>().HideShop();
+            GetComponent<ShopControllerBonusesSlider>().HideShop();
             GetComponent<ShopControllerPlayers>().StartShopPlayers();
             currentGameMenu = GameMenu.shopPlayer;
 
@@ -647,7 +647,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
             goPanelPanelGameOverClock.SetActive(true);
             textTextGameOverClock.text = "Save your score: " + ((int)StaticParams.score).ToString() + "\nAnd continue!";
             // The argument is not used by the coroutine.
-            StartCoroutine(WaitWorWathVideoPressed(string.Empty));
+            StartCoroutine(WaitForWatchVideoPressed(string.Empty));
         }
         else
         {
@@ -663,7 +663,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
                 PlayerPrefs.SetInt("BestScore", (int)StaticParams.score);
             }
             textScoreGameOver.text = "Score: " + ((int)StaticParams.score).ToString() + "\nBest: " + PlayerPrefs.GetInt("BestScore").ToString();
-            ManagerGoogle.ShowInterstital();
+            ManagerGoogle.ShowInterstitial();
             CheckIsTimeToReportScore();
         }
         
@@ -679,7 +679,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
     /// Gives the player 4 seconds to press the video button. If it is not pressed, the best score
     /// is saved and the menu returns as after a normal loss.
     /// </summary>
-    IEnumerator WaitWorWathVideoPressed(string _string)
+    IEnumerator WaitForWatchVideoPressed(string _string)
     {
         textScoreGameOver.text = "Waiting for video...";
         btnButtonShowTasks_InGame.interactable = false;
@@ -693,7 +693,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
             }
             goPanelPanelGameOverClock.SetActive(false);
             GoToMainMenu();
-            ManagerGoogle.ShowInterstital();
+            ManagerGoogle.ShowInterstitial();
             CheckIsTimeToReportScore();
         }
 
@@ -736,7 +736,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         }
 
         MagnetController.isMagnetActive = false;
-        MagnetController.magmetTimer = 0.0f;
+        MagnetController.magnetTimer = 0.0f;
         MagnetController.playerHaveMagnet = false;
         // Effect objects are matched by their exact names, including "(Clone)". A renamed prefab
         // would no longer be removed.
@@ -809,7 +809,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
                 // twice that section's length, so sections far ahead stay still.
                 if (list_ActiveSections[go].transform.position.z < StaticParams.player.transform.position.z + list_ActiveSections[go].GetComponent<Track>().terrainSizeZ * 2.0f)
                 {
-                    list_ActiveSections[go].GetComponent<Track>().StartRoteteAnimations();
+                    list_ActiveSections[go].GetComponent<Track>().StartRotateAnimations();
                 }
                 else
                 {

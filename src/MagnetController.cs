@@ -10,7 +10,7 @@ public class MagnetController : MonoBehaviour
 {
     public static bool isMagnetActive;
     public static bool playerHaveMagnet = false;
-    public static float magmetTimer;
+    public static float magnetTimer;
 
     Transform targetPlayer;
 
@@ -24,7 +24,7 @@ public class MagnetController : MonoBehaviour
             PlayerPrefs.SetInt("magnet", 8);
         }
         // Adds instead of assigning, so time granted before Start is kept.
-        magmetTimer += PlayerPrefs.GetInt("magnet");
+        magnetTimer += PlayerPrefs.GetInt("magnet");
         targetPlayer = StaticParams.player.transform;
         playerHaveMagnet = true;
     }
@@ -33,8 +33,8 @@ public class MagnetController : MonoBehaviour
     {
         if (playerHaveMagnet && !StaticParams.isGameOver)
         {
-            magmetTimer -= Time.deltaTime;
-            if (magmetTimer < 0)
+            magnetTimer -= Time.deltaTime;
+            if (magnetTimer < 0)
             {
                 StartCoroutine(StopMagnet());
             }
@@ -92,7 +92,7 @@ public class MagnetController : MonoBehaviour
         }
         playerHaveMagnet = false;
         // The timer went below zero while the pulled items came in; the next magnet starts from 0.
-        magmetTimer = 0;
+        magnetTimer = 0;
         list_Bonuses.Clear();
         this.gameObject.SetActive(false);
         Destroy(this.gameObject);

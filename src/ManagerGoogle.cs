@@ -53,7 +53,7 @@ public class ManagerGoogle : MonoBehaviour {
     /// Shows the current interstitial and then prepares the next, so the following call has one
     /// loaded.
     /// </summary>
-    public static void ShowInterstital()
+    public static void ShowInterstitial()
     {
         admobVNTIS_Interstitial.showInterstitial();  
         admobVNTIS_Interstitial.prepareInterstitial();

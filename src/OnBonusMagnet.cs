@@ -22,7 +22,7 @@ public class OnBonusMagnet : MonoBehaviour {
             else
             {
                 MagnetController.isMagnetActive = true;
-                MagnetController.magmetTimer += PlayerPrefs.GetInt("magnet");
+                MagnetController.magnetTimer += PlayerPrefs.GetInt("magnet");
             }
 
             Destroy(this.gameObject);

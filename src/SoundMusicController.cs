@@ -27,7 +27,7 @@ public class SoundMusicController : MonoBehaviour
         music.Play();
     }
 
-    public static void SwotchON_OFFSound()
+    public static void SwitchON_OFFSound()
     {
         PlayerPrefs.SetInt("soundOff", isSoundOn ? 1 : 0);
         PlayerPrefs.Save();

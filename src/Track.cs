@@ -56,7 +56,7 @@ public class Track : MonoBehaviour
         Controller.instance.list_BonusesOnScene.Add(go);
     }
 
-    public void StartRoteteAnimations()
+    public void StartRotateAnimations()
     {
         SetAnimations(true);
     }

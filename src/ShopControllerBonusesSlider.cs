@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The bonus shop: each loaded bonus is shown under ShopBonusesElements at its height in the shop.
 /// </summary>
-public class ShopControllerBonusesLlider : MonoBehaviour
+public class ShopControllerBonusesSlider : MonoBehaviour
 {
     public List<OnBonusForShop> list_BonusesForShop = new List<OnBonusForShop>();
     public float distanceBetweenBonuses = 3.0f;
