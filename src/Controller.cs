@@ -254,7 +254,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
             goPanelPanelGameOverClock.SetActive(false);
             goPanelGameover.SetActive(true);
 
-            Appodeal.show(128);
+            Appodeal.show(Appodeal.REWARDED_VIDEO);
         });
 
         btnButtonPaint.onClick.AddListener(delegate {
@@ -642,7 +642,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         // The round's loops stop here; StartGame or Restart starts them again.
         StopCoroutine(trackWorker);
         StopCoroutine(curvedChanger);
-       if (AppodealAds.Unity.Api.Appodeal.isLoaded(128))
+        if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
         {
             goPanelPanelGameOverClock.SetActive(true);
             textTextGameOverClock.text = "Save your score: " + ((int)StaticParams.score).ToString() + "\nAnd continue!";
