@@ -326,7 +326,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         staticParams.list_Candies.Add(Resources.Load<GameObject>("RoadElements/Candies/Coin"));
 
 
-        startPlatform = Instantiate(Resources.Load("Sections/sectionStart") as GameObject) as GameObject;
+        startPlatform = Instantiate(Resources.Load("Sections/sectionStart") as GameObject);
         startPlatform.name = "sectionStart";
         lastZpos = startPlatform.transform.position.z + startPlatform.GetComponent<Track>().terrainSizeZ;
 
@@ -347,7 +347,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
             // must exist for the default of 3.
             while (count <= sectionsToLoad)
             {
-                GameObject go = Instantiate(Resources.Load("Sections/section_" + count.ToString()) as GameObject) as GameObject;
+                GameObject go = Instantiate(Resources.Load("Sections/section_" + count.ToString()) as GameObject);
                 go.name = "section_" + count.ToString();
                 go.transform.position = new Vector3(0, 0, -200f);
                 // Sections outlive the scene. OnDisable parks them far away so they do not show up
@@ -375,7 +375,7 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
         // As with sections, playersToLoad + 1 prefabs (player0..player3 by default) are loaded.
         while (count <= playersToLoad)
         {
-            GameObject go = Instantiate(Resources.Load("player" + count.ToString()) as GameObject) as GameObject;
+            GameObject go = Instantiate(Resources.Load("player" + count.ToString()) as GameObject);
             go.name = "player" + count.ToString();
             GetComponent<ShopControllerPlayers>().list_Players.Add(go);
             // Indexing by count relies on list_Players being empty before loading starts.
@@ -524,15 +524,11 @@ public class Controller : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
     /// </summary>
     static void HandleNotification(string message, Dictionary<string, object> additionalData, bool isActive)
     {
-        bool d = additionalData != null && additionalData.ContainsKey("money");
-        if (d)
+        if (additionalData != null && additionalData.ContainsKey("money"))
         {
             foreach (KeyValuePair<string, object> pair in additionalData)
             {
-                string text2 = pair.Value.ToString();
-                int num = PlayerPrefs.GetInt("money");
-                num += int.Parse(text2);
-                PlayerPrefs.SetInt("money", num);
+                PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + int.Parse(pair.Value.ToString()));
                 PlayerPrefs.Save();
             }
         }
