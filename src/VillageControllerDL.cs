@@ -25,7 +25,6 @@ public class VillageControllerDL : MonoBehaviour
 
     public float distanceBetweenPoints = 7f;
     private List<GameObject> listTrailsTrash = new List<GameObject>();
-    private static Dictionary<string, int> gq;
     public static bool walkEnded = false;
     private float speedMultiplyer = 1f;
 
@@ -58,7 +57,7 @@ public class VillageControllerDL : MonoBehaviour
                 // Each tap adds 0.1 to the run speed. After five taps the multiplier is 1.5, so
                 // the character moves 6 units per second instead of 4.
                 speedMultiplyer += 0.1f;
-                Object.Destroy(GameObject.Instantiate(effectOnClick, player.transform.position, Quaternion.identity) as GameObject, 3);
+                Object.Destroy(GameObject.Instantiate(effectOnClick, player.transform.position, Quaternion.identity), 3);
             }
         }
     }
@@ -120,8 +119,7 @@ public class VillageControllerDL : MonoBehaviour
             for (int j = 1; j <= colsNumber; j++)
             {
                 WayPointParams wpp = new WayPointParams();
-                wpp
-                    .i = i;
+                wpp.i = i;
                 wpp.j = j;
                 wpp.dotID = ID;
                 Vector3 v3 = goZeroObjInGrid.transform.position;
@@ -181,7 +179,7 @@ public class VillageControllerDL : MonoBehaviour
         animCamera.speed = 1f;
         // FindObjectsOfType returns only active buttons. The list is looked up again at the end,
         // so buttons activated during the run are unlocked too.
-        Button[] buttons = FindObjectsOfType<Button>() as Button[];
+        Button[] buttons = FindObjectsOfType<Button>();
         foreach (Button b in buttons)
         {
             b.interactable = false;
@@ -198,7 +196,7 @@ public class VillageControllerDL : MonoBehaviour
                 // The trail is parented to the player so it follows the run, then unparented at
                 // the end of the route so the drawn line stays.
                 goTrail.transform.parent = player.transform;
-                Object.Destroy(GameObject.Instantiate(effect, player.transform.position, Quaternion.identity) as GameObject, 3);
+                Object.Destroy(GameObject.Instantiate(effect, player.transform.position, Quaternion.identity), 3);
                 goTrail.GetComponent<TrailRenderer>().material.color = CurrentLevelParams.list_dotswithWay[j].lineColor32;
                 for (int i = 0; i < CurrentLevelParams.list_dotswithWay[j].list_dotWay.Count; i++)
                 {
@@ -214,14 +212,14 @@ public class VillageControllerDL : MonoBehaviour
                 }
                 goTrail.transform.parent = null;
                 CurrentLevelParams.list_dotswithWay[j].visited = true;
-                Object.Destroy(GameObject.Instantiate(effect, player.transform.position, Quaternion.identity) as GameObject, 3);
+                Object.Destroy(GameObject.Instantiate(effect, player.transform.position, Quaternion.identity), 3);
             }
             yield return new WaitForEndOfFrame();
         } while (!CurrentLevelParams.list_dotswithWay[CurrentLevelParams.list_dotswithWay.Count - 1].visited);
         animPlayer.Play("danceThriller 0");
         walkEnded = true;
         isWalkingNow = false;
-        buttons = FindObjectsOfType<Button>() as Button[];
+        buttons = FindObjectsOfType<Button>();
         foreach (Button b in buttons)
         {
             b.interactable = true;
